@@ -22,6 +22,8 @@ public class edgecollider : Partida
 
     public Transform posicionInicial;
 
+    public GameObject[] finalJuego;
+
 
     
     public override void IniciarPartida(){
@@ -34,7 +36,8 @@ public class edgecollider : Partida
         victoria = true;
         burbuja.transform.position = posicionInicial.position;
 
-        
+        finalJuego[0].SetActive(false);
+        finalJuego[1].SetActive(false);
     }
     void Start() {
         // Obtener el EdgeCollider2D del objeto actual
@@ -70,5 +73,14 @@ public class edgecollider : Partida
         }
     }
 
-
+    /// <summary>
+    /// Shows finalJuego[0] on a win or finalJuego[1] on a loss.
+    /// </summary>
+    private void pantallaFinal(){
+        if (victoria == true){
+            finalJuego[0].SetActive(true);
+        } else {
+            finalJuego[1].SetActive(true);
+        }
+    }
 }
