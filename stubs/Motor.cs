@@ -30,7 +30,7 @@ namespace UnityEngine
         /// <summary>Destroys every object of the current scene, then builds the next one.</summary>
         public static void Cargar(Action constructor)
         {
-            foreach (GameObject o in objetos) Marcar(o);
+            foreach (GameObject o in objetos.ToList()) Marcar(o);
             objetos.Clear();
             invocaciones.Clear();
             porDestruir.Clear();

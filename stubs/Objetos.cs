@@ -42,7 +42,8 @@ namespace UnityEngine
         public GameObject(string name = "GameObject")
         {
             this.name = name;
-            transform = AddComponent<Transform>();
+            transform = new Transform { gameObject = this };
+            componentes.Add(transform);
             Motor.objetos.Add(this);
         }
 
