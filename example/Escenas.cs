@@ -213,7 +213,9 @@ public static class Escenas
     public static Partida Atrapar(Transform padre)
     {
         GameObject ronda = Ronda("Atrapar", padre);
-        Caja(Objeto("Limite", ronda.transform, 0, -4.5f), 16, 0.5f).isTrigger = true;
+        GameObject limite = Objeto("Limite", ronda.transform, 0, -4.5f);
+        limite.tag = "limite";
+        Caja(limite, 16, 0.5f).isTrigger = true;
         GameObject personaje = Motor.Prefab("Personaje");
         Cuerpo(personaje, false);
         Caja(personaje, 1, 1);

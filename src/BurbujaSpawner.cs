@@ -96,7 +96,7 @@ public class BurbujaSpawner : Partida
             Vector3 position = GetPosicionRandom();
             // Bubbles are parented to the spawner so they are grouped under it.
             GameObject burbuja = Instantiate(burbujaPrefab, position, Quaternion.identity, this.transform);
-           
+            burbuja.GetComponent<Burbuja>().numeroBurbuja = i;
             burbujas.Add(burbuja);
         }
     }
@@ -151,6 +151,7 @@ public class BurbujaSpawner : Partida
                         sonido.Play();
                         Debug.Log("Se reprodujo el sonido");
                         cantBurbujas += 1;
+                        OnBubblePopped(hit.collider.gameObject);
                     }
 
                      Animator animatorBurbuja = hit.collider.gameObject.GetComponent<Animator>();
@@ -169,5 +170,6 @@ public class BurbujaSpawner : Partida
         {
             Destroy(burbuja);
         }
+        burbujas.Clear();
     }
 }

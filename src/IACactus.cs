@@ -16,6 +16,7 @@ public class IACactus : MonoBehaviour
     void Start()
     {
         agente = GetComponent<NavMeshAgent>();
+        objetivo = GetComponentInParent<controlar>().burbuja;
         // Inicializamos el componente NavMeshAgent
 
         agente.updateRotation = false;

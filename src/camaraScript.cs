@@ -46,6 +46,7 @@ public class camaraScript : Partida
         bandera = false;
 
         GetComponentInChildren<spawner>().bandera = true;
+        GetComponentInChildren<spawner>().dificultad = dificultad;
         rb.GetComponent<manejarViento>().bandera = true;
 
         finalJuego[0].SetActive(false);

@@ -56,6 +56,13 @@ public class controlar : Partida
     /// </summary>
     void spawnearEnemigos(){
 
+        // The cacti of earlier rounds go, so the list holds only this round's.
+        foreach (GameObject cactus in cactusEnemigos)
+        {
+            Destroy(cactus);
+        }
+        cactusEnemigos.Clear();
+
         int cantenem = 0;
         if(dificultad == 1 ){
             cantenem = 1;
