@@ -84,8 +84,7 @@ namespace UnityEngine
                 PasoFisico();
                 Time.deltaTime = dt;
             }
-            Camera camara = Buscar<Camera>().FirstOrDefault();
-            if (Input.botonAbajo && camara != null)
+            if (Input.botonAbajo && Buscar<Camera>().FirstOrDefault() is Camera camara)
             {
                 Collider2D bajoRaton = Physics2D.Raycast(camara.ScreenToWorldPoint(Input.mousePosition), Vector2.zero).collider;
                 if (bajoRaton != null) Mensaje(bajoRaton.gameObject, "OnMouseDown", null);
@@ -144,18 +143,16 @@ namespace UnityEngine
             contactos = ahora;
         }
 
-        // Sends a message to the enabled behaviours of active objects that pass the filter.
         static void Difundir(string mensaje, Func<MonoBehaviour, bool> filtro)
         {
-            foreach (GameObject o in objetos.ToList())
-                foreach (MonoBehaviour b in o.componentes.OfType<MonoBehaviour>().ToList())
-                    if (o.activeInHierarchy && b.enabled && !b.destruido && filtro(b)) Llamar(b, mensaje, null);
+            foreach (GameObject o in objetos.ToList()) Mensaje(o, mensaje, null, filtro);
         }
 
-        static void Mensaje(GameObject o, string mensaje, object argumento)
+        // Sends a message to the object's enabled behaviours, while it is active, that pass the filter.
+        static void Mensaje(GameObject o, string mensaje, object argumento, Func<MonoBehaviour, bool> filtro = null)
         {
             foreach (MonoBehaviour b in o.componentes.OfType<MonoBehaviour>().ToList())
-                if (o.activeInHierarchy && b.enabled && !b.destruido) Llamar(b, mensaje, argumento);
+                if (o.activeInHierarchy && b.enabled && !b.destruido && (filtro == null || filtro(b))) Llamar(b, mensaje, argumento);
         }
 
         // Finds the method on the most derived class that declares it, private ones included. An
