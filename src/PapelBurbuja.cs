@@ -111,9 +111,10 @@ public class PapelBurbuja : Partida
             AcomodarMano(1);
         }
 
-        // When the countdown passes zero, Bajar runs every frame, holding the descent speed.
+        // When the countdown passes zero, Bajar runs every frame, holding the descent speed, until
+        // Detener stops the fist.
         tiempoBajar -= Time.deltaTime;
-        if (tiempoBajar < 0 )
+        if (tiempoBajar < 0 && !detenido)
         {   
             CancelInvoke("MoverMano");
             CancelInvoke("Bajar");

@@ -73,12 +73,16 @@ public class PartidasTests : Prueba
         Camera camara = partida.GetComponent<Camera>();
         Transform mano = partida.GetComponentInChildren<Mano>().transform;
 
-        // The paper kept under the fist.
-        for (int i = 0; i < 400 && !Registro.Contains("PapelBurbuja terminada"); i++)
+        // The paper kept under the fist, which stays where it hit the bubble.
+        for (int i = 0; i < 400 && !Registro.Contains("Partida terminada True"); i++)
         {
             Apuntar(camara, mano.position);
             Motor.Esperar(0);
         }
+        float alto = mano.position.y;
+        Motor.Esperar(0.5f);
+        Assert.Equal(alto, mano.position.y);
+        Motor.Esperar(3.5f);
         Assert.Contains("Partida PapelBurbuja terminada: victoria", Registro);
 
         // The paper held at the edge, beyond the fist's range.
