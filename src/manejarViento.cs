@@ -58,9 +58,9 @@ public class manejarViento : MonoBehaviour
 
                 
                 // The push is inversely proportional to distance. With intensidad 6, a mouse 2
-                // units away gives an impulse of 3, and one 0.5 units away gives 12. A mouse
-                // exactly on the bubble gives a zero distance.
-                float fuerzavector = intensidad/distance; // Intensidad (fuerza) en base a la distancia al mouse
+                // units away gives an impulse of 3, and one 0.5 units away gives 12. Closer in, the
+                // push stays at that of 0.5 units, and a mouse exactly on the center gives none.
+                float fuerzavector = intensidad/Mathf.Max(distance, 0.5f); // Intensidad (fuerza) en base a la distancia al mouse
                 
                 rb.AddForce(dir.normalized * fuerzavector, ForceMode2D.Impulse); // Aplicarle una fuerza al objetoo
                 

@@ -98,6 +98,9 @@ public class PartidasTests : Prueba
         spawner enemigos = partida.GetComponentInChildren<spawner>();
         manejarViento burbuja = partida.GetComponentInChildren<manejarViento>();
 
+        // A click right on the bubble pushes it no harder than one half a unit away.
+        Clic(partida.GetComponent<Camera>(), burbuja.transform.position);
+        Assert.InRange(burbuja.rb.velocity.magnitude, 0, 2 * burbuja.intensidad);
         Motor.Esperar(6.5f);
         Assert.True(partida.finalJuego[0].activeSelf);
         Motor.Esperar(2);
