@@ -135,9 +135,9 @@ public class chicle : Partida
                 
            
 
-            if (escalaValor > escalaMax - escalaMin)
+            if (escalaValor > escalaMax)
             {
-                escalaValor = escalaMax - escalaMin;
+                escalaValor = escalaMax;
             }
 
 
