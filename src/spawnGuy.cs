@@ -143,8 +143,6 @@ public class spawnGuy : Partida
             enem.GetComponent<cubo>().multiplicador = multiplicador;
         Rigidbody2D rbenem= enem.GetComponent<Rigidbody2D>();
 
-        enemigosRigidbody.Add(rbenem);
-
         if (rbenem != null)
         {
             // Añadir el enemigo a la lista

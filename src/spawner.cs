@@ -96,8 +96,6 @@ public class spawner : MonoBehaviour
 
         Rigidbody2D rbEnemy = ene.GetComponent<Rigidbody2D>();
 
-        enemigosRigidbody.Add(rbEnemy);
-        
         if (rbEnemy != null)
         {
             // Añadir el enemigo a la lista
@@ -139,6 +137,10 @@ public class spawner : MonoBehaviour
                 destruidos.Add(rb);
             }   
  
+        }
+
+        foreach(Rigidbody2D rb1 in destruidos){
+            enemigosRigidbody.Remove(rb1);
         }
     }
 
