@@ -67,6 +67,7 @@ public class MoveToClickVaquero : MonoBehaviour
                 controlador.TerminarPartida(false);
                 controlador.victoria = false;
                 terminado = true;
+                StopAllCoroutines();
                 transform.position = Vector2.zero;
                 rb.velocity =  Vector2.zero;
                 animator.SetBool("semueve", false);
