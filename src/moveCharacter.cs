@@ -37,6 +37,10 @@ public class moveCharacter : MonoBehaviour
                 // times as fast.
                 direccion = new Vector2(Input.GetAxisRaw("Horizontal"), Input.GetAxisRaw("Vertical")).normalized;
             }
+            else
+            {
+                direccion = Vector2.zero;
+            }
         }
         else
         {
