@@ -50,9 +50,9 @@ public class TapaController : MonoBehaviour
         // Si la tapa no está cayendo, realiza el movimiento de vaivén
         if (!cayendo && !choque)
         {
-            // x runs back and forth from -4 to 4; the result is used for x despite the name.
-            float yPos = Mathf.PingPong(Time.time * velocidad, 8f) - 4f;
-            transform.position = new Vector2(yPos, yInicial);
+            // x runs back and forth from -4 to 4.
+            float xPos = Mathf.PingPong(Time.time * velocidad, 8f) - 4f;
+            transform.position = new Vector2(xPos, yInicial);
         }
     }
 
