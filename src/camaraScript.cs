@@ -70,9 +70,9 @@ public class camaraScript : Partida
     /// false, both are undone.
     /// </summary>
     public void detenerTodo(bool estado){
-        foreach (Collider2D nose in GetComponents<Collider2D>() ){
+        foreach (Collider2D colisionador in GetComponents<Collider2D>() ){
 
-            nose.isTrigger = estado;
+            colisionador.isTrigger = estado;
         }
  
 

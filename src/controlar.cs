@@ -79,8 +79,8 @@ public class controlar : Partida
         // Cacti are parented to this object, so each one finds the controller through its parents.
         for (int i = 0; i < cantenem; i++)
         {
-            GameObject cam = Instantiate(cactusPrefab, spawn[i].transform.position, Quaternion.identity, transform);
-            cactusEnemigos.Add(cam);
+            GameObject cactus = Instantiate(cactusPrefab, spawn[i].transform.position, Quaternion.identity, transform);
+            cactusEnemigos.Add(cactus);
         }
 
         setDificultad();
