@@ -104,23 +104,23 @@ public class spawnPoint : MonoBehaviour
             GameObject InstantiatedEnemigo = Instantiate(enemigos[0], posiciones[0].transform.position, Quaternion.identity);
             GameObject InstantiatedEnemigodos = Instantiate(enemigos[0], posiciones[1].transform.position, Quaternion.identity);
             
-            GameObject InstantiatedEnemigo4 = Instantiate(enemigos[1], posiciones[2].transform.position, Quaternion.identity);
-            GameObject InstantiatedEnemigo5 = Instantiate(enemigos[1], posiciones[3].transform.position, Quaternion.identity);
+            GameObject InstantiatedEnemigotres = Instantiate(enemigos[1], posiciones[2].transform.position, Quaternion.identity);
+            GameObject InstantiatedEnemigocuatro = Instantiate(enemigos[1], posiciones[3].transform.position, Quaternion.identity);
             InstantiatedEnemigo.transform.SetParent(objetoPadre);
             InstantiatedEnemigodos.transform.SetParent(objetoPadre);
-            InstantiatedEnemigo4.transform.SetParent(objetoPadre);
-            InstantiatedEnemigo5.transform.SetParent(objetoPadre);
+            InstantiatedEnemigotres.transform.SetParent(objetoPadre);
+            InstantiatedEnemigocuatro.transform.SetParent(objetoPadre);
 
 
 
             Rigidbody2D enemigoRigidbody = InstantiatedEnemigo.GetComponent<Rigidbody2D>();
             Rigidbody2D enemigoRigidbodydos = InstantiatedEnemigodos.GetComponent<Rigidbody2D>();
-            Rigidbody2D enemigoRigidbody4 = InstantiatedEnemigo4.GetComponent<Rigidbody2D>();
-            Rigidbody2D enemigoRigidbody5 = InstantiatedEnemigo5.GetComponent<Rigidbody2D>();
+            Rigidbody2D enemigoRigidbodytres = InstantiatedEnemigotres.GetComponent<Rigidbody2D>();
+            Rigidbody2D enemigoRigidbodycuatro = InstantiatedEnemigocuatro.GetComponent<Rigidbody2D>();
             enemigosRigidbody.Add(enemigoRigidbody);
             enemigosRigidbody.Add(enemigoRigidbodydos);
-            enemigosRigidbody.Add(enemigoRigidbody4);
-            enemigosRigidbody.Add(enemigoRigidbody5);
+            enemigosRigidbody.Add(enemigoRigidbodytres);
+            enemigosRigidbody.Add(enemigoRigidbodycuatro);
         }
        
 
