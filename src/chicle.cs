@@ -109,7 +109,7 @@ public class chicle : Partida
                 valor -= valorAumentado * Time.fixedDeltaTime;
 
             }
-            else if (valor <= -0)
+            else if (valor <= 0)
             {
                 valor = 0;
             }

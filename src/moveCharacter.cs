@@ -59,7 +59,7 @@ public class moveCharacter : MonoBehaviour
 
     private void OnCollisionEnter2D(Collision2D collision)
     {
-        if ((collision.collider).CompareTag("enemy"))
+        if (collision.collider.CompareTag("enemy"))
         {
             vivo = false;
         }
