@@ -2,8 +2,8 @@ using UnityEngine;
 
 
 /// <summary>
-/// Round controller for the cactus chase. Like camaraScript, it shows its end screen one second
-/// after the timer drops below 1.
+/// Round controller for the dodge round, and the cactus chase's end screen. Like camaraScript, it
+/// shows its end screen one second after the timer drops below 1.
 /// </summary>
 public class edgecollider : Partida
 {
